@@ -1,0 +1,1 @@
+create table Artist (Id int identity primary key, Name nvarchar(100))
