@@ -57,7 +57,7 @@ namespace DataAccessLayer
                   "Select Cast(@@Identity as Integer)"
                   , connection);
 
-                SqlParameter param = new SqlParameter("@Name", name);
+                SqlParameter param = new SqlParameter("@Name", (object)name ?? System.DBNull.Value);
                 command.Parameters.Add(param);
 
                 object result = command.ExecuteScalar();

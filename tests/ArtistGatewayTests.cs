@@ -38,6 +38,7 @@ namespace DataAccessLayer.Tests
             ArtistGateway found = new ArtistGateway(dataConnection);
             Assert.True(found.FindById(Insert("Miles Davis").Id));
             Assert.Equal("Miles Davis", found.Name);
+            Assert.True(found.FindById(Insert(null).Id));
         }
 
         [Fact]
