@@ -57,8 +57,7 @@ namespace DataAccessLayer
                   "Select Cast(@@Identity as Integer)"
                   , connection);
 
-                SqlParameter param = new SqlParameter("@Name", (object)name ?? System.DBNull.Value);
-                command.Parameters.Add(param);
+                command.Parameters.Add(new SqlParameter("@Name", (object)name ?? System.DBNull.Value));
 
                 object result = command.ExecuteScalar();
                 // Anything other than an int, such as DBNull, sets id to -1.
@@ -83,8 +82,7 @@ namespace DataAccessLayer
             {
                 command = new SqlCommand("delete from Artist where id = @Id", connection);
                 command.Parameters.Add(new SqlParameter("@Id", id));
-                int res = command.ExecuteNonQuery();
-                if (res > 0) result = true;
+                if (command.ExecuteNonQuery() > 0) result = true;
             }
             finally
             {
